@@ -1,0 +1,8 @@
+namespace ValsaTor
+{
+    public enum DevType
+    {
+        Debug,
+        Release,
+    }
+}

@@ -1,0 +1,7 @@
+namespace ValsaTor
+{
+    public enum EventMsgType
+    {
+        LUA,
+    }
+}
