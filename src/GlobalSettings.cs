@@ -31,7 +31,7 @@ namespace ValsaTor
 
         public static void Save()
         {
-            File.WriteAllText(FilePath(), JsonMapper.ToJson(Instance));
+            File.WriteAllText(FilePath(), JsonMapper.ToJson(new { Instance.Connection, Instance.Game }));
         }
 
         private static string FilePath()

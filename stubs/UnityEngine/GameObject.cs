@@ -33,7 +33,7 @@ namespace UnityEngine
             T component = new T();
             component.gameObject = this;
             components.Add(component);
-            if (activeInHierarchy && component is MonoBehaviour behaviour)
+            if (component is MonoBehaviour behaviour && activeInHierarchy)
             {
                 behaviour.Activate();
             }
