@@ -31,6 +31,7 @@ namespace ValsaTor
 
         public static void Save()
         {
+            // Only the data is written: LitJson would follow the static Instance into itself.
             File.WriteAllText(FilePath(), JsonMapper.ToJson(new { Instance.Connection, Instance.Game }));
         }
 
