@@ -50,7 +50,7 @@ namespace ValsaTor.Tests
             NewSdk().HippoInitial();
             string log = printed.ToString();
             Assert.Contains("HippoSDK setUserId(u42)", log);
-            Assert.Contains("HippoSDK initRewardedVideoAd(YOUR_REWARD_VIDEO_PLACEMENT_ID)", log);
+            Assert.Contains("HippoSDK initRewardedVideoAd([YOUR_REWARD_VIDEO_PLACEMENT_ID])", log);
             Assert.Contains("HippoSDK initNativeExpressAd([YOUR_NATIVE_EXPRESS_PLACEMENT_ID], 1080, 751, radius 20)", log);
             Assert.Contains("HippoSDK setNativeExpressPosition(YOUR_NATIVE_EXPRESS_PLACEMENT_ID, 0, 1248)", log);
             Assert.Contains("HippoSDK registCallBack()", log);

@@ -47,7 +47,7 @@ namespace NetEarnSDK
 
         public static void initRewardedVideoAd(string[] placementIds)
         {
-            Print("initRewardedVideoAd", placementIds);
+            Print("initRewardedVideoAd", (object)placementIds);
             loaded.UnionWith(placementIds);
         }
 
