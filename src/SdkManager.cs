@@ -34,8 +34,8 @@ namespace ValsaTor
 		private string appKey = "YOUR_SHARESDK_APP_KEY";
 
 		private string appSecret = "YOUR_SHARESDK_APP_SECRET";
-        private string AppID = "YOUR_WECHAT_APP_ID";
-        private string SetAppSecret = "YOUR_WECHAT_APP_SECRET";
+        private string WeChatAppId = "YOUR_WECHAT_APP_ID";
+        private string WeChatAppSecret = "YOUR_WECHAT_APP_SECRET";
 
         private string DeviceIdKey = "DeviceIdKey";
 
@@ -90,8 +90,8 @@ namespace ValsaTor
 
             // Wechat
             devInfo.wechat = new WeChat();
-            devInfo.wechat.AppId = this.AppID;
-            devInfo.wechat.AppSecret = this.SetAppSecret;
+            devInfo.wechat.AppId = this.WeChatAppId;
+            devInfo.wechat.AppSecret = this.WeChatAppSecret;
 
             Type platformHandlerType = devInfo.GetType();
             Hashtable devInfoHashtable = new Hashtable();
