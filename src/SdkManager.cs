@@ -93,9 +93,9 @@ namespace ValsaTor
             devInfo.wechat.AppId = this.WeChatAppId;
             devInfo.wechat.AppSecret = this.WeChatAppSecret;
 
-            Type platformHandlerType = devInfo.GetType();
+            Type devInfoType = devInfo.GetType();
             Hashtable devInfoHashtable = new Hashtable();
-            foreach (FieldInfo fieldInfo in platformHandlerType.GetFields())
+            foreach (FieldInfo fieldInfo in devInfoType.GetFields())
             {
                 // Every public field of DevInfoSet must hold a DevInfo, or this cast throws. Null
                 // entries are left out of the config.
