@@ -840,15 +840,15 @@ namespace ValsaTor
         /// The coroutine ends right after starting the download. The image is written as Head.jpg,
         /// replacing any earlier one, and HeadUrl then holds that local name.
         /// </summary>
-        IEnumerator BindCallback(string headImageUrl, Action<bool> callback)
+        IEnumerator DownloadHead(string headImageUrl, Action<bool> callback)
         {
 
 
-            Action<byte[]> task = (_www) =>
+            Action<byte[]> task = (bytes) =>
             {
                 LogHelper.Log("下载头像成功，开始保存到本地");
                 //保存到本地
-                IManager<AssetMgr>.Instance.SaveLocalTexture(_www, "Head.jpg");
+                IManager<AssetMgr>.Instance.SaveLocalTexture(bytes, "Head.jpg");
 
                 GlobalSettings.Instance.Game.HeadUrl = "Head.jpg";
                 GlobalSettings.Save();
@@ -868,7 +868,7 @@ namespace ValsaTor
         {
             LogHelper.Log("开始下载头像");
             // Downloads from Connection.HeadUrl, not from the headimgurl captured at bind.
-            StartCoroutine(BindCallback(GlobalSettings.Instance.Connection.HeadUrl, callback));
+            StartCoroutine(DownloadHead(GlobalSettings.Instance.Connection.HeadUrl, callback));
 
         }
 
